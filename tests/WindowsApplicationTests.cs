@@ -171,14 +171,12 @@ public class WindowsApplicationTests
         Assert.Contains("大きすぎ", Answer("OK", () => ok = lib.ToDouble(box, out _, x => x > 1, "大きすぎ")));
         Assert.False(ok);
 
-        foreach (Parse<double> parse in new Parse<double>[] {
-            (TextBox t, out double x, Func<double, bool> c, string m) => { bool r = lib.ToInt(t, out int i, null, m); x = i; return r; },
-            (TextBox t, out double x, Func<double, bool> c, string m) => { bool r = lib.ToFloat(t, out float f, null, m); x = f; return r; },
-            lib.ToDouble })
+        foreach (Func<bool> parse in new Func<bool>[] {
+            () => lib.ToInt(box, out _, null, ""), () => lib.ToFloat(box, out _, null, ""), () => lib.ToDouble(box, out _, null, "") })
         {
             box.Text = "1x";
             box.Select(0, 0);
-            Assert.Contains("不正な文字列です。", Answer("OK", () => ok = parse(box, out _, null, "")));
+            Assert.Contains("不正な文字列です。", Answer("OK", () => ok = parse()));
             Assert.False(ok);
             Assert.Equal(2, box.SelectionLength);
         }
