@@ -122,29 +122,32 @@ public class GraphicsLibTests
         }
     }
 
-    [Fact]
-    public void AxisXTicksStandAtMinEachDigitTimesPowerOf10AndMax()
+    [Theory]
+    [InlineData(10)]
+    [InlineData(15)]    // a min between two ticks: the next tick is 20
+    public void AxisXTicksStandAtMinEachDigitTimesPowerOf10AndMax(double min)
     {
-        // min 10, max 2000 at 300 px a decade
-        var values = new List<double> { 10 };
+        // min to 2000 at 300 px a decade
+        var values = new List<double> { min };
         for (double d = 10; d < 2000; d *= 10)
             for (int k = 1; k <= 9; k++)
-                if (k * d > 10 && k * d < 2000) values.Add(k * d);
+                if (k * d > min && k * d < 2000) values.Add(k * d);
         values.Add(2000);
-        var expected = values.Select(v => 300 * Math.Log10(v / 10)).ToList();
+        var expected = values.Select(v => 300 * Math.Log10(v / min)).ToList();
 
-        var a = Canvas(700, 60, (gr, pen) => new LogScale(gr, new LogScale.Values(0, 10, 2000, 300)).DrawAxisX(pen, 50, 20, 10));
+        var a = Canvas(700, 60, (gr, pen) => new LogScale(gr, new LogScale.Values(0, min, 2000, 300)).DrawAxisX(pen, 50, 20, 10));
         var b = Canvas(700, 60, (gr, pen) =>
         {
             gr.TranslateTransform(0, 50);
-            new LogScaleX(gr, new LogScaleX.Values(10, 2000, 300)).DrawAxisX(pen, 20, 10);
+            new LogScaleX(gr, new LogScaleX.Values(min, 2000, 300)).DrawAxisX(pen, 20, 10);
         });
         foreach (var marks in new[] { Marks(a, 45), Marks(b, 45) })
         {
             Assert.Equal(expected.Count, marks.Count);
             for (int i = 0; i < marks.Count; i++) Assert.InRange(marks[i], expected[i] - 1, expected[i] + 1);
         }
-        Assert.Equal(new[] { 0, 300, 600 }, Marks(a, 35).Where(x => x % 300 == 0));   // only the decades are long
+        var decades = new[] { 10.0, 100, 1000 }.Where(v => v >= min).Select(v => (int)Math.Round(300 * Math.Log10(v / min)));
+        Assert.Equal(decades, Marks(a, 35));                 // only the decades are long
     }
 
     [Fact]

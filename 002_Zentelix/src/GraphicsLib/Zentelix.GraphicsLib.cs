@@ -71,7 +71,7 @@ namespace Zentelix.GraphicsLib
             int iValue = (int)Math.Floor(Math.Log10(value.min) + 0.001),
                 num_Dec = (int)Math.Floor(Math.Log10(value.max) + 0.001) - iValue;
             float dx = (float)Math.Pow(10, iValue),
-                  x = ((float)Math.Round(value.min / dx) + 1) * dx;
+                  x = ((float)Math.Floor(value.min / dx) + 1) * dx;
 
             DrawLine(value.min);
 
