@@ -19,7 +19,7 @@ public class WindowsApplicationTests
         public Action<Control[]> Enable, Disable;
         public Action<Action<Control>, Control[]> Do, DoEnabled;
         public Action<Form> EnterToTab;
-        public Action<Form, Action> CloseConfirm;
+        public Action<Form, string, Action> CloseConfirm;
         public Parse<int> ToInt;
         public Parse<float> ToFloat;
         public Parse<double> ToDouble;
@@ -30,13 +30,13 @@ public class WindowsApplicationTests
         ["002"] = new Lib
         {
             Enable = Z.CommonProc.Enable, Disable = Z.CommonProc.Disable, Do = Z.CommonProc.Do, DoEnabled = Z.CommonProc.DoEnabled,
-            EnterToTab = Z.EnterToTab.Set, CloseConfirm = (f, a) => Z.FormCloseConfirm.Set(f, myAction: a),
+            EnterToTab = Z.EnterToTab.Set, CloseConfirm = (f, t, a) => Z.FormCloseConfirm.Set(f, t, myAction: a),
             ToInt = Z.TextBoxToValue.ToInt, ToFloat = Z.TextBoxToValue.ToFloat, ToDouble = Z.TextBoxToValue.ToDouble,
         },
         ["003"] = new Lib
         {
             Enable = W.CommonProc.Enable, Disable = W.CommonProc.Disable, Do = W.CommonProc.Do, DoEnabled = W.CommonProc.DoEnabled,
-            EnterToTab = W.EnterToTab.Set, CloseConfirm = (f, a) => W.FormCloseConfirm.Set(f, myAction: a),
+            EnterToTab = W.EnterToTab.Set, CloseConfirm = (f, t, a) => W.FormCloseConfirm.Set(f, t, myAction: a),
             ToInt = W.TextBoxToValue.ToInt, ToFloat = W.TextBoxToValue.ToFloat, ToDouble = W.TextBoxToValue.ToDouble,
         },
     };
@@ -113,16 +113,20 @@ public class WindowsApplicationTests
     [Theory, MemberData(nameof(Versions))]
     public void CloseAsksFirstNoKeepsTheFormYesRunsTheAction(string version)
     {
-        var form = new Form();
-        bool ran = false;
-        Libs[version].CloseConfirm(form, () => ran = true);
+        Form form = new Form(), sub = new Form();
+        bool ran = false, subRan = false;
+        Libs[version].CloseConfirm(form, null, () => ran = true);
+        Libs[version].CloseConfirm(sub, "サブを閉じますか？", () => subRan = true);   // a second form keeps its own text and action
         form.Show();
-        Assert.Contains("終了しますか？", Answer("No", form.Close));
+        string shown = Answer("No", form.Close);
+        Assert.Contains("終了しますか？", shown);
+        Assert.DoesNotContain("サブ", shown);
         Assert.False(ran);
         Assert.True(form.Visible && !form.IsDisposed);
         Assert.NotNull(Answer("Yes", form.Close));
-        Assert.True(ran);
+        Assert.True(ran && !subRan);
         Assert.True(form.IsDisposed);
+        sub.Dispose();
     }
 
     [Fact]

@@ -5,24 +5,21 @@ namespace Zentelix.WindowsApplication
 {
   public static class FormCloseConfirm
   {
-    static string text_;
-    static string caption_;
-    static Action myAction_;
-
     public static void Set(Form aForm, string text = null, string caption = null, Action myAction = null)
     {
-      // Each call adds another handler, so setting the same form twice asks twice.
-      aForm.FormClosing += new FormClosingEventHandler(Close);
-      text_ = text ?? "終了しますか？";
-      caption_ = caption ?? "終了確認";
-      myAction_ = myAction ?? (() => { });
+      // Each call adds another handler, so setting the same form twice asks twice. The handler
+      // keeps this form's own text, caption and action.
+      text = text ?? "終了しますか？";
+      caption = caption ?? "終了確認";
+      myAction = myAction ?? (() => { });
+      aForm.FormClosing += (sender, e) => Close(e, text, caption, myAction);
     }
 
-    static void Close(object sender, FormClosingEventArgs e)
+    static void Close(FormClosingEventArgs e, string text, string caption, Action myAction)
     {
       // Answering No cancels the close, and the action does not run.
-      if (MessageBox.Show(text_, caption_, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.No) { e.Cancel = true; return; }
-      myAction_.Invoke();
+      if (MessageBox.Show(text, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.No) { e.Cancel = true; return; }
+      myAction.Invoke();
     }
   }
 }

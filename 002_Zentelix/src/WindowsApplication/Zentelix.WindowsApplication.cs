@@ -70,31 +70,25 @@ namespace Zentelix.WindowsApplication
     //  Form を閉じた時の強制的行動
     public static class FormCloseConfirm
     {
-        /// <summary>
-        /// These fields are static and shared, so each Set call replaces the message, caption and
-        /// action for every form already registered.
-        /// </summary>
-        private static string text_;  //終了確認メッセージ
-        private static string caption_;  //上記キャプション
-        private static Action myAction_;  //終了前の行動
-
         public static void Set(Form aForm, string text = null, string caption = null, Action myAction = null)
         {
-            aForm.FormClosing += new FormClosingEventHandler(Close);
-            text_ = text ?? "終了しますか？";
-            caption_ = caption ?? "終了確認";
+            text = text ?? "終了しますか？";  //終了確認メッセージ
+            caption = caption ?? "終了確認";  //上記キャプション
             // A no-op default lets Close call the action without a null check.
-            myAction_ = myAction ?? (() => { });
+            myAction = myAction ?? (() => { });  //終了前の行動
+            // The handler keeps this form's own message, caption and action, so a Set call for
+            // another form does not change them.
+            aForm.FormClosing += (sender, e) => Close(e, text, caption, myAction);
         }
 
-        private static void Close(object sender, FormClosingEventArgs e)
+        private static void Close(FormClosingEventArgs e, string text, string caption, Action myAction)
         {
             // Answering No cancels the close; on Yes the action runs before the form actually
             // closes.
-            if (MessageBox.Show(text_, caption_,
+            if (MessageBox.Show(text, caption,
                                 MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.No)
                 e.Cancel = true;
-            else myAction_();
+            else myAction();
         }
     }
 }
