@@ -100,7 +100,7 @@ namespace アンダーサンプリング {
         }
         void Form1_Paint(object sender, PaintEventArgs e) { Drawing(e.Graphics); }
         void Drawing(Graphics gr) {
-            Pen blackPen = new Pen(Color.Black, 1), bluePen = new Pen(Color.Blue, 1) { LineJoin = System.Drawing.Drawing2D.LineJoin.Round }, aqaPen = new Pen(Color.SkyBlue, 1) { LineJoin = System.Drawing.Drawing2D.LineJoin.Round };
+            using Pen blackPen = new Pen(Color.Black, 1), bluePen = new Pen(Color.Blue, 1) { LineJoin = System.Drawing.Drawing2D.LineJoin.Round }, aqaPen = new Pen(Color.SkyBlue, 1) { LineJoin = System.Drawing.Drawing2D.LineJoin.Round };
             gr.TranslateTransform(120, 50);
             DrawWave(gr, vA_, bluePen, "元のアナログ信号");
             // 20 + 25 = 45 px below the first trace, clear of the largest two-tone peak of 1.8 (36
