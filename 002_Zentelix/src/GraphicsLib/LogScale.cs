@@ -80,13 +80,13 @@ namespace Zentelix.GraphicsLib
 			// The last point uses max directly so repeated multiplication cannot miss the right
 			// edge.
 			points[nPoints - 1] = new PointF(X(x_.max), Y(x_.max));
-			if (size != 0) gr_.Clip = new Region(new RectangleF(x_.org, y0, X(x_.max) - X(x_.min), size));
+			if (size != 0) gr_.SetClip(new RectangleF(x_.org, y0, X(x_.max) - X(x_.min), size));
 			aPen.LineJoin = LineJoin.Round;
 			gr_.SmoothingMode = mode;
 			Draw(aPen, points);
 			gr_.SmoothingMode = SmoothingMode.Default;
-			// A new Region is infinite, so clipping is lifted for later drawing.
-			gr_.Clip = new Region();
+			// Resetting the clip to infinite lifts clipping for later drawing.
+			gr_.ResetClip();
 		}
 
 		private void DrawScale(Values value, Action<float> DrawLine)

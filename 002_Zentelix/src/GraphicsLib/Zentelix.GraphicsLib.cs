@@ -119,23 +119,23 @@ namespace Zentelix.GraphicsLib
             // 10, max 1000 and 3 points the ratio is 10.
             var mag = (float)Math.Pow(x_.max / x_.min, 1.0 / (nPoints - 1));
             var x = (double)x_.min;
-            // One extra point is computed past max; nPoints must be at least 2 or the exponent
-            // divides by zero.
-            var points = new PointF[nPoints + 1];
+            // The last point lands on max; nPoints must be at least 2 or the exponent divides by
+            // zero.
+            var points = new PointF[nPoints];
 
-            for (int i = 0; i <= nPoints; i++)
+            for (int i = 0; i < nPoints; i++)
             {
                 points[i] = new PointF(X(x), ToFloat(y(x)));
                 x *= mag;
             }
 
-            if (size != 0f) gr_.Clip = new Region(new RectangleF(0f, y0, Width, size));
+            if (size != 0f) gr_.SetClip(new RectangleF(0f, y0, Width, size));
 
             gr_.SmoothingMode = mode;
             Draw(aPen, points);
             gr_.SmoothingMode = SmoothingMode.Default;
-            // A fresh infinite Region removes the clip so later drawing is not cut off.
-            gr_.Clip = new Region();
+            // Resetting the clip to infinite keeps later drawing from being cut off.
+            gr_.ResetClip();
         }
 
         protected bool IsPow10(float x)
