@@ -32,7 +32,7 @@ namespace Zentelix.WindowsApplication
 
     static bool ErrorMessage(TextBox aTextBox, string msg = "不正な文字列です。")
     {
-      MessageBox.Show(msg, "入力エラー!");
+      MessageBox.Show(msg == "" ? "不正な文字列です。" : msg, "入力エラー!");
       // Focuses the box and selects its text so the user can retype at once.
       aTextBox.Select(); aTextBox.SelectAll();
       return false;

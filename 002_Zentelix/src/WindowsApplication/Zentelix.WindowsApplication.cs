@@ -142,9 +142,10 @@ namespace Zentelix.WindowsApplication
 
         public bool IsChecked(params string[] str)
         {
-            // Checked is evaluated once per argument and shows a message each time when nothing is
-            // checked; null never matches a string argument.
-            return str.Any(s => s == Checked);
+            // Checked is read once, so at most one message shows when nothing is checked; null
+            // never matches a string argument.
+            string _checked = Checked;
+            return str.Any(s => s == _checked);
         }
     }
 }
@@ -197,7 +198,7 @@ namespace Zentelix.WindowsApplication
 
         private static bool ErrorMessage(TextBox aTextBox, string msg = "不正な文字列です。")
         {
-            MessageBox.Show(msg, "入力エラー!");
+            MessageBox.Show(msg == "" ? "不正な文字列です。" : msg, "入力エラー!");
             // Focusing the box and selecting its whole text lets the user retype the bad value at
             // once.
             aTextBox.Select();
