@@ -120,7 +120,7 @@ namespace アンダーサンプリング {
             this.radioButton7.TabStop = true;
             this.radioButton7.Text = "10 - 15 kHz";
             this.radioButton7.UseVisualStyleBackColor = true;
-            this.radioButton7.CheckedChanged += new System.EventHandler(this.radioButton4_CheckedChanged);
+            this.radioButton7.CheckedChanged += new System.EventHandler(this.radioButton5_CheckedChanged);
             // 
             // radioButton6
             // 
@@ -131,7 +131,7 @@ namespace アンダーサンプリング {
             this.radioButton6.TabIndex = 2;
             this.radioButton6.Text = "5 - 10 kHz";
             this.radioButton6.UseVisualStyleBackColor = true;
-            this.radioButton6.CheckedChanged += new System.EventHandler(this.radioButton4_CheckedChanged);
+            this.radioButton6.CheckedChanged += new System.EventHandler(this.radioButton5_CheckedChanged);
             // 
             // radioButton5
             // 
@@ -144,7 +144,7 @@ namespace アンダーサンプリング {
             this.radioButton5.TabStop = true;
             this.radioButton5.Text = "0 - 5 kHz";
             this.radioButton5.UseVisualStyleBackColor = true;
-            this.radioButton5.CheckedChanged += new System.EventHandler(this.radioButton4_CheckedChanged);
+            this.radioButton5.CheckedChanged += new System.EventHandler(this.radioButton5_CheckedChanged);
             // 
             // Form1
             // 

@@ -100,13 +100,13 @@ namespace アンダーサンプリング {
         }
         void Form1_Paint(object sender, PaintEventArgs e) { Drawing(e.Graphics); }
         void Drawing(Graphics gr) {
-            using Pen blackPen = new Pen(Color.Black, 1), bluePen = new Pen(Color.Blue, 1) { LineJoin = System.Drawing.Drawing2D.LineJoin.Round }, aqaPen = new Pen(Color.SkyBlue, 1) { LineJoin = System.Drawing.Drawing2D.LineJoin.Round };
+            using Pen blackPen = new Pen(Color.Black, 1), bluePen = new Pen(Color.Blue, 1) { LineJoin = System.Drawing.Drawing2D.LineJoin.Round }, skyBluePen = new Pen(Color.SkyBlue, 1) { LineJoin = System.Drawing.Drawing2D.LineJoin.Round };
             gr.TranslateTransform(120, 50);
             DrawWave(gr, vA_, bluePen, "元のアナログ信号");
             // 20 + 25 = 45 px below the first trace, clear of the largest two-tone peak of 1.8 (36
             // px).
             int dy0= (int)Math.Abs(Y_UNIT_)+ 25;
-            gr.DrawLine(blackPen, 0, dy0, (float)400, dy0);
+            gr.DrawLine(blackPen, 0, dy0, 400, dy0);
             // Ticks every 100 samples, which is 1 ms at FSA_, labelled t / 100 in ms.
             for (int t = 0; t <= DATA_D_; t += 100)
                 gr.DrawLine(blackPen, t * DT_, dy0 + 2, t * DT_, dy0 - 2);
@@ -115,7 +115,7 @@ namespace アンダーサンプリング {
             gr.DrawString("[ms]", Font, Brushes.Black, 405, dy0 + 8);
             // This sky-blue copy sits DY0_ lower, and DrawSamples with offset 0 puts its circles
             // on top of it.
-            DrawWave(gr, vA_, aqaPen, "",DY0_);
+            DrawWave(gr, vA_, skyBluePen, "",DY0_);
             DrawSamples(gr, vD_, bluePen, "標本化された信号");
             DrawWave(gr, vR_, bluePen, "再生アナログ信号",100);
         }
@@ -165,7 +165,7 @@ namespace アンダーサンプリング {
         /// Shared by radioButton5 to radioButton7; only the filter changes, so the current vD_ is
         /// reused without calling Generate.
         /// </summary>
-        private void radioButton4_CheckedChanged(object sender, EventArgs e) {
+        private void radioButton5_CheckedChanged(object sender, EventArgs e) {
             if (sender == radioButton5) Reconstruct(lpf_);
             if (sender == radioButton6) Reconstruct(bpf1_);
             if (sender == radioButton7) Reconstruct(bpf2_);
@@ -173,9 +173,9 @@ namespace アンダーサンプリング {
         }
 
         void Generate() {
-            double ws = PI2_ * f1_, w2 = PI2_ * f2_;
+            double w1 = PI2_ * f1_, w2 = PI2_ * f2_;
             for (int t = 0; t < DATA_N_; t++)
-                vA_[t] = Math.Cos(ws * TSA_ * t) + 0.8 * Math.Sin(w2 * TSA_ * t);
+                vA_[t] = Math.Cos(w1 * TSA_ * t) + 0.8 * Math.Sin(w2 * TSA_ * t);
             for (int t = 0; t < DATA_N_; t++) vD_[t] = 0;
             // Keep every 10th point (FSA_/FS_ = 10) and zero the rest, so vD_ is the 10 kHz sample
             // train on the 100 kHz grid; e.g. t = 0, 10, 20 keep vA_.
