@@ -68,14 +68,14 @@ namespace Zentelix.GraphicsLib
         {
             // The 0.001 offset keeps values like 1000 whose log10 lands just under an integer from
             // flooring one decade low.
-            int iValue = (int)Math.Floor(Math.Log10(value.min) + 0.001),
-                num_Dec = (int)Math.Floor(Math.Log10(value.max) + 0.001) - iValue;
-            float dx = (float)Math.Pow(10, iValue),
+            int iDec0 = (int)Math.Floor(Math.Log10(value.min) + 0.001),
+                numDec = (int)Math.Floor(Math.Log10(value.max) + 0.001) - iDec0;
+            float dx = (float)Math.Pow(10, iDec0),
                   x = ((float)Math.Floor(value.min / dx) + 1) * dx;
 
             DrawLine(value.min);
 
-            for (int i = 0; i <= num_Dec; i++)
+            for (int i = 0; i <= numDec; i++)
             {
                 // The step is capped at max so the last decade stops at max instead of running to
                 // the next power of ten.
