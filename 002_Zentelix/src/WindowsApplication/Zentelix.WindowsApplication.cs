@@ -124,9 +124,9 @@ namespace Zentelix.WindowsApplication
             get
             {
                 // If several buttons are checked at once, the first in the Controls order wins.
-                RadioButton _r = rButtons_.FirstOrDefault(x => x.Checked);
+                RadioButton checkedButton = rButtons_.FirstOrDefault(x => x.Checked);
 
-                if (_r == null)
+                if (checkedButton == null)
                 {
                     MessageBox.Show("チェックされている RadioButton は存在しません．");
                     return null;
@@ -135,7 +135,7 @@ namespace Zentelix.WindowsApplication
                 {
                     // The result goes through Fx_, which is the identity unless a converter was
                     // passed, so callers compare against converted text.
-                    return Fx_(_r.Text);
+                    return Fx_(checkedButton.Text);
                 }
             }
         }
