@@ -144,8 +144,8 @@ namespace Zentelix.WindowsApplication
         {
             // Checked is read once, so at most one message shows when nothing is checked; null
             // never matches a string argument.
-            string _checked = Checked;
-            return str.Any(s => s == _checked);
+            string checkedText = Checked;
+            return str.Any(s => s == checkedText);
         }
     }
 }
